@@ -1,0 +1,90 @@
+using UnityEngine;
+
+public class char11 : MonoBehaviour {
+	public float speed;
+	public float jspeed;
+	public float gravity;
+	private Vector3 md = Vector3.zero;
+	private Vector3 mdg = Vector3.zero;
+	private CharacterController g;
+	public Animator a;
+	public GameObject door;
+	public float scalecx;
+	public float scalecy;
+	public float scalecz;
+	public GameObject ss;
+
+	void Awake () { 
+		// ss survives scene loads. This runs on every load of the scene, so each visit keeps one
+		// more copy.
+		DontDestroyOnLoad (ss);
+		scalecx = door.transform.localScale.x;
+		scalecy = door.transform.localScale.y;
+		scalecz = door.transform.localScale.z;
+		a = GetComponent<Animator>();
+		g = GetComponent<CharacterController>();
+	}
+		
+	/// <summary>
+	/// Vertical speed lives in md.y. It resets to 0 on each grounded frame, becomes jspeed on a
+	/// jump, then drops by gravity every frame. With gravity 20 and 0.02 s frames it falls 0.4 per
+	/// frame.
+	/// </summary>
+	void Update () {
+		if (g.isGrounded){
+			md = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			Vector3 v = md;
+			g.Move( v * speed * Time.deltaTime );
+			if(Input.GetKey("right")){
+				a.StopPlayback();
+				a.Play("player_right");
+			}
+			if(Input.GetKey("left") == false && Input.GetKey("right") == false){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left") == true && Input.GetKey("right") == true){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left")){
+				a.StopPlayback();
+				a.Play("left");
+			}
+			if(Input.GetKeyDown(KeyCode.UpArrow)){
+				md.y = jspeed;
+			}
+			if(Input.GetKeyUp("right")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKeyUp("left")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+		}
+		if(g.isGrounded == false){
+			mdg = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			mdg *= speed * 1.45f;
+			Vector3 vg = mdg;
+			g.Move( vg * Time.deltaTime );
+		}
+		md.y -= gravity * Time.deltaTime;
+		Vector3 v2 = md;
+		g.Move (v2 * Time.deltaTime);
+	}
+
+	void OnControllerColliderHit(ControllerColliderHit hit){
+		if(hit.gameObject.tag == "Respawn"){
+			Application.LoadLevel(0);
+		}
+		if(hit.gameObject.name == "end"){
+			Application.LoadLevel("end");
+		}
+		if(hit.gameObject.tag == "Finish" && Input.GetKeyDown(KeyCode.Space)){
+			Application.LoadLevel(0);
+		}
+	}
+}

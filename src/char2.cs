@@ -1,0 +1,98 @@
+using UnityEngine;
+
+public class char2 : MonoBehaviour {
+	public float speed;
+	public float jspeed;
+	public float gravity;
+	private Vector3 md = Vector3.zero;
+	private Vector3 mdg = Vector3.zero;
+	private CharacterController g;
+	public Animator a;
+	public GameObject door;
+	public float scalecx;
+	public float scalecy;
+	public float scalecz;
+	public GameObject ss;
+
+	void Awake () { 
+		// ss stays alive when later scenes load. Each load of this scene keeps one more copy.
+		DontDestroyOnLoad (ss);
+		scalecx = door.transform.localScale.x;
+		scalecy = door.transform.localScale.y;
+		scalecz = door.transform.localScale.z;
+		a = GetComponent<Animator>();
+		g = GetComponent<CharacterController>();
+	}
+		
+	void Update () {
+		if (g.isGrounded){
+			md = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			Vector3 v = md;
+			g.Move( v * speed * Time.deltaTime );
+			if(Input.GetKey("right")){
+				a.StopPlayback();
+				a.Play("player_right");
+			}
+			if(Input.GetKey("left") == false && Input.GetKey("right") == false){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left") == true && Input.GetKey("right") == true){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left")){
+				a.StopPlayback();
+				a.Play("left");
+			}
+			if(Input.GetKeyDown(KeyCode.UpArrow)){
+				md.y = jspeed;
+			}
+			if(Input.GetKeyUp("right")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKeyUp("left")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+		}
+		if(g.isGrounded == false){
+			mdg = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			mdg *= speed * 1.45f;
+			Vector3 vg = mdg;
+			g.Move( vg * Time.deltaTime );
+		}
+		md.y -= gravity * Time.deltaTime;
+		Vector3 v2 = md;
+		g.Move (v2 * Time.deltaTime);
+	}
+
+void OnControllerColliderHit(ControllerColliderHit hit){
+	if(hit.gameObject.tag == "Respawn"){
+		Application.LoadLevel(0);
+	}
+	if(hit.gameObject.name == "end"){
+		Application.LoadLevel("level2trans");
+	}
+	if(hit.gameObject.tag == "Finish" && Input.GetKeyDown(KeyCode.Space)){
+		Application.LoadLevel(0);
+	}
+	if(hit.gameObject.tag == "Finish"){
+		// Each hit while touching Finish takes 0.02 off the height. A frame's several Move calls
+		// can each report a hit. A door of height 1 is gone after about 50 steps.
+		if(scalecy > 0f){
+			// This uses the height from before the decrement, so the door trails scalecy by one
+			// step.
+			door.transform.localScale = new Vector3(scalecx, scalecy, scalecz);
+			scalecy -= 0.02f;
+			Debug.Log(door.transform.localScale.y);
+			if(scalecy <= 0f){
+				Destroy(door);
+			}
+		}
+	}
+}
+}

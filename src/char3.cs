@@ -1,0 +1,95 @@
+using UnityEngine;
+using System;
+
+public class char3 : MonoBehaviour {
+	public float speed;
+	public float jspeed;
+	public float gravity;
+	private Vector3 md = Vector3.zero;
+	private Vector3 mdg = Vector3.zero;
+	private CharacterController g;
+	public Animator a;
+	public GameObject door;
+	public String temp;
+	public string pass = string.Empty;
+	public float scalecx;
+	public float scalecy;
+	public float scalecz;
+
+	void Awake () { 
+		scalecx = door.transform.localScale.x;
+		scalecy = door.transform.localScale.y;
+		scalecz = door.transform.localScale.z;
+		a = GetComponent<Animator>();
+		g = GetComponent<CharacterController>();
+	}
+		
+	void Update () {
+		if (g.isGrounded){
+			md = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			Vector3 v = md;
+			g.Move( v * speed * Time.deltaTime );
+			if(Input.GetKey("right")){
+				a.StopPlayback();
+				a.Play("player_right");
+			}
+			if(Input.GetKey("left") == false && Input.GetKey("right") == false){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left") == true && Input.GetKey("right") == true){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			// This runs after the idle checks, so with both arrows held the left animation wins
+			// for the frame.
+			if(Input.GetKey("left")){
+				a.StopPlayback();
+				a.Play("left");
+			}
+			if(Input.GetKeyDown(KeyCode.UpArrow)){
+				md.y = jspeed;
+			}
+			if(Input.GetKeyUp("right")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKeyUp("left")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+		}
+		if(g.isGrounded == false){
+			mdg = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			mdg *= speed * 1.45f;
+			Vector3 vg = mdg;
+			g.Move( vg * Time.deltaTime );
+		}
+		// Unless zeroed above, md.x still holds the raw axis. So grounded frames also move
+		// sideways here, unscaled by speed.
+		md.y -= gravity * Time.deltaTime;
+		Vector3 v2 = md;
+		g.Move (v2 * Time.deltaTime);
+	}
+
+void OnControllerColliderHit(ControllerColliderHit hit){
+	if(hit.gameObject.tag == "Respawn"){
+		Application.LoadLevel(0);
+	}
+	if(hit.gameObject.name == "end"){
+		Application.LoadLevel("level4hiddenb");
+	}
+	if(hit.gameObject.tag == "Finish"){
+		// Only text typed on frames touching Finish is added. pass is never cleared, so the word
+		// can span several contacts and match anywhere.
+		pass+=Input.inputString;
+		Debug.Log(pass);
+		if (pass.Contains ("button")) {
+			Destroy (door);
+		}
+	}
+}
+
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using System;
+
+public class char4 : MonoBehaviour {
+	public float speed;
+	public float jspeed;
+	public float gravity;
+	private Vector3 md = Vector3.zero;
+	private Vector3 mdg = Vector3.zero;
+	private CharacterController g;
+	public Animator a;
+	public GameObject door;
+	public String temp;
+	public string pass = string.Empty;
+	public float scalecx;
+	public float scalecy;
+	public float scalecz;
+
+	/// <summary>
+	/// Awake reads door's scale, so door must be assigned even though this level never resizes it.
+	/// </summary>
+	void Awake () { 
+		scalecx = door.transform.localScale.x;
+		scalecy = door.transform.localScale.y;
+		scalecz = door.transform.localScale.z;
+		a = GetComponent<Animator>();
+		g = GetComponent<CharacterController>();
+	}
+		
+	void Update () {
+		if (g.isGrounded){
+			md = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			Vector3 v = md;
+			g.Move( v * speed * Time.deltaTime );
+			if(Input.GetKey("right")){
+				a.StopPlayback();
+				a.Play("player_right");
+			}
+			if(Input.GetKey("left") == false && Input.GetKey("right") == false){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left") == true && Input.GetKey("right") == true){
+				md = new Vector3(0,0,0);
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+			if(Input.GetKey("left")){
+				a.StopPlayback();
+				a.Play("left");
+			}
+			if(Input.GetKeyDown(KeyCode.UpArrow)){
+				md.y = jspeed;
+			}
+			// Only releasing right forces idle here. With no arrow held, the idle branch above
+			// also covers left.
+			if(Input.GetKeyUp("right")){
+				a.StopPlayback();
+				a.Play("player_idle");
+			}
+		}
+		if(g.isGrounded == false){
+			mdg = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
+			// Airborne horizontal speed is 1.45 times the ground speed. With speed 4, that is 5.8
+			// units per second.
+			mdg *= speed * 1.45f;
+			Vector3 vg = mdg;
+			g.Move( vg * Time.deltaTime );
+		}
+		md.y -= gravity * Time.deltaTime;
+		Vector3 v2 = md;
+		g.Move (v2 * Time.deltaTime);
+	}
+
+	void OnControllerColliderHit(ControllerColliderHit hit){
+		if(hit.gameObject.tag == "Respawn"){
+			Application.LoadLevel(0);
+		}
+		if(hit.gameObject.name == "end"){
+			Application.LoadLevel("level5hiddenb2");
+		}
+		// This matches by name, not tag, so the button object must be named exactly hbutton.
+		if(hit.gameObject.name == "hbutton"){
+			Destroy (door);
+		}	
+	}
+}
