@@ -13,10 +13,15 @@ public class char11 : MonoBehaviour {
 	public float scalecy;
 	public float scalecz;
 	public GameObject ss;
+	private static GameObject keptss;
 
 	void Awake () { 
-		// ss survives scene loads. This runs on every load of the scene, so each visit keeps one
-		// more copy.
+		// ss stays alive when later scenes load. Each load of this scene brings a new ss, so the
+		// copy kept on the load before is released and one stays.
+		if (keptss != null) {
+			Destroy (keptss);
+		}
+		keptss = ss;
 		DontDestroyOnLoad (ss);
 		scalecx = door.transform.localScale.x;
 		scalecy = door.transform.localScale.y;
