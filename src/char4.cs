@@ -30,8 +30,7 @@ public class char4 : MonoBehaviour {
 	void Update () {
 		if (g.isGrounded){
 			md = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
-			Vector3 v = md;
-			g.Move( v * speed * Time.deltaTime );
+			g.Move( md * speed * Time.deltaTime );
 			if(Input.GetKey("right")){
 				a.StopPlayback();
 				a.Play("player_right");
@@ -65,12 +64,10 @@ public class char4 : MonoBehaviour {
 			// Airborne horizontal speed is 1.45 times the ground speed. With speed 4, that is 5.8
 			// units per second.
 			mdg *= speed * 1.45f;
-			Vector3 vg = mdg;
-			g.Move( vg * Time.deltaTime );
+			g.Move( mdg * Time.deltaTime );
 		}
 		md.y -= gravity * Time.deltaTime;
-		Vector3 v2 = md;
-		g.Move (v2 * Time.deltaTime);
+		g.Move (md * Time.deltaTime);
 	}
 
 	void OnControllerColliderHit(ControllerColliderHit hit){

@@ -26,8 +26,7 @@ public class char6 : MonoBehaviour {
 			// Ground input is reversed, so the right arrow moves left. Animations still follow the
 			// keys pressed.
 			md = new Vector3(-Input.GetAxis("Horizontal"), 0 , 0);
-			Vector3 v = md;
-			g.Move( v * speed * Time.deltaTime );
+			g.Move( md * speed * Time.deltaTime );
 			if(Input.GetKey("right")){
 				a.StopPlayback();
 				a.Play("player_right");
@@ -63,12 +62,10 @@ public class char6 : MonoBehaviour {
 			// at 1.45 times speed.
 			mdg = new Vector3(Input.GetAxis("Horizontal"), 0 , 0);
 			mdg *= speed * 1.45f;
-			Vector3 vg = mdg;
-			g.Move( vg * Time.deltaTime );
+			g.Move( mdg * Time.deltaTime );
 		}
 		md.y -= gravity * Time.deltaTime;
-		Vector3 v2 = md;
-		g.Move (v2 * Time.deltaTime);
+		g.Move (md * Time.deltaTime);
 	}
 
 	void OnControllerColliderHit(ControllerColliderHit hit){
